@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The player's vehicle: the weather follows its transform.
+public class VehicleControl : MonoBehaviour
+{
+}
