@@ -31,12 +31,9 @@ public static class Scenes
 		return New (name, parent, active).AddComponent<T> ();
 	}
 
-	static T WithImage<T> (string name, GameObject parent) where T : Component, new()
+	static T WithImage<TImage, T> (string name, GameObject parent) where TImage : Component, new() where T : Component, new()
 	{
-		T component = New<T> (name, parent);
-		component.gameObject.AddComponent<RawImage> ();
-		component.gameObject.AddComponent<Image> ();
-		return component;
+		return New<TImage> (name, parent).gameObject.AddComponent<T> ();
 	}
 
 	static void Menu ()
@@ -54,17 +51,17 @@ public static class Scenes
 		// each promo image stands beside its tile, which is hidden when there is no image
 		GameObject promos = New ("Promos");
 		for (int i = 1; i <= 3; i++) {
-			PromoImageHead promo = WithImage<PromoImageHead> ("Promo" + i, promos);
+			PromoImageHead promo = WithImage<RawImage, PromoImageHead> ("Promo" + i, promos);
 			promo.yoyoObject = New ("Promo" + i + "Tile", promos);
 			promo.isPromo1 = i == 1;
 			promo.isPromo2 = i == 2;
 			promo.isPromo3 = i == 3;
 		}
 		GameObject bannerTile = New ("BannerTile", New ("BannerAd"));
-		PromoImageHead banner = WithImage<PromoImageHead> ("Banner", bannerTile);
+		PromoImageHead banner = WithImage<RawImage, PromoImageHead> ("Banner", bannerTile);
 		banner.isBanner = true;
 		banner.yoyoObject = bannerTile;
-		YoyoHeadImage head = WithImage<YoyoHeadImage> ("HeadPromo", null);
+		YoyoHeadImage head = WithImage<RawImage, YoyoHeadImage> ("HeadPromo", null);
 		head.yoyoObject = head.gameObject;
 
 		CarSelect cars = New<CarSelect> ("CarSelect");
@@ -98,10 +95,10 @@ public static class Scenes
 		// each slider is named after the method that it calls
 		settings.volumeController = New<Slider> ("ChangeAudioVolume", screen);
 		settings.tiltSensitivitySlider = New<Slider> ("ChangeSensitivity", screen);
-		settings.LHC = WithImage<Button> ("LHD", screen);
-		settings.RHC = WithImage<Button> ("RHD", screen);
-		settings.audioButton = WithImage<Button> ("Sound", screen);
-		settings.switchButton = WithImage<Button> ("ReviveSwitch", screen);
+		settings.LHC = WithImage<Image, Button> ("LHD", screen);
+		settings.RHC = WithImage<Image, Button> ("RHD", screen);
+		settings.audioButton = WithImage<Image, Button> ("Sound", screen);
+		settings.switchButton = WithImage<Image, Button> ("ReviveSwitch", screen);
 		settings.audioMuteButton = new Sprite { name = "sound_off" };
 		settings.audioOnButton = new Sprite { name = "sound_on" };
 		settings.reviveCountText = New<Text> ("Revives", screen);
