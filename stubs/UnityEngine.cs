@@ -321,7 +321,7 @@ namespace UnityEngine
 					values = new Dictionary<string, object>();
 					if (File.Exists(path))
 						foreach (string[] f in File.ReadAllLines(path).Select(l => l.Split('\t')))
-							values[f[0]] = f[1] == "i" ? int.Parse(f[2]) : f[1] == "f" ? float.Parse(f[2]) : (object)f[2];
+							values[f[0]] = f[1] == "i" ? int.Parse(f[2]) : (object)float.Parse(f[2]);
 				}
 				return values;
 			}
@@ -339,7 +339,7 @@ namespace UnityEngine
 
 		public static void Save()
 		{
-			File.WriteAllLines(path, Values.Select(p => p.Key + "\t" + (p.Value is int ? "i" : p.Value is float ? "f" : "s") + "\t" + p.Value));
+			File.WriteAllLines(path, Values.Select(p => p.Key + "\t" + (p.Value is int ? "i" : "f") + "\t" + p.Value));
 		}
 	}
 
