@@ -212,7 +212,7 @@ public class Settings : MonoBehaviour
 		if(Pause.inPause) {
 			AdsCustom.ads.hideIadBanner();
 		} else {
-			MoPub.showBanner(false);
+			AdsCustom.ads.HideAllBanners();
 		}
 
 	}

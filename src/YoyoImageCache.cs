@@ -38,6 +38,7 @@ public class YoyoImageCache : MonoBehaviour
 			bannerURL = LoadImage (rows[4], out bannerPromoCampaign, out bannerClick);
 		}
 		if (!bUrlLoad && wwwUrl != null && wwwUrl.isDone && promoURL1.isDone && promoURL2.isDone && promoURL3.isDone && bannerURL.isDone) {
+			// each promo tile stores promoTex1 to 3 as it shows them; nothing else stores the banner's texture
 			bannerTex = bannerURL.texture;
 			bUrlLoad = true;
 		}
