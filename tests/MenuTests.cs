@@ -3,7 +3,7 @@ using Prime31;
 using UnityEngine;
 using Xunit;
 
-public class MenuJobs : Game
+public class MenuTests : Game
 {
 	[Fact]
 	public void SettingsOpensOverEachScreenAndShowsTheSavedState ()
@@ -139,7 +139,7 @@ public class MenuJobs : Game
 	}
 
 	[Fact]
-	public void LambourghiniBadgeIsHiddenWhenThePinkOneIsBought ()
+	public void LamborghiniBadgeIsHiddenWhenThePinkOneIsBought ()
 	{
 		GameConstants.isPinkLamborghiniPurchased = true;
 		Launch ();

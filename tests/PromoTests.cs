@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-public class PromoJobs : Game
+public class PromoTests : Game
 {
 	static string Feed (string name, string from, string to)
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class InGameJobs : Game
+public class InGameTests : Game
 {
 	[Fact]
 	public void BannerIsCreatedHiddenOnTheMenuShownInALevelAndHiddenBackOnTheMenu ()
